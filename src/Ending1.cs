@@ -1,0 +1,76 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Ending1 : MonoBehaviour {
+
+	public float DialogueSpeed;
+	public float Speed;
+
+	bool changingScenes = false;
+
+	// Use this for initialization
+	void Start () {
+		StartCoroutine(Ending1Dialogue());
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if(changingScenes) {
+			Application.LoadLevel("Village");
+		}
+	}
+
+	/// <summary>
+	/// Clears every Button in the scene before adding the next line, so only one line shows at a
+	/// time. The last line stays up once the loop ends.
+	/// </summary>
+	IEnumerator Ending1Dialogue() {
+		List<string> dialogues = DialogueDictionary.Ending1;
+		int i = 0;
+		while (i < dialogues.Count) {
+			DestroyDialogues ();
+			string dialogue = dialogues [i];
+			AddDialogue (dialogue);
+			yield return new WaitForSeconds (TimeToWait (dialogue));
+			i++;
+		}
+	}
+
+	void ProgressToRiverScene() {
+		changingScenes = true;
+	}
+	void ProgressToVillageScene() {
+		changingScenes = true;
+	}
+
+	IEnumerator ProgressToNextScene() {
+		yield return new WaitForSeconds(3);
+		changingScenes = true;
+	}
+
+	/// <summary>
+	/// Seconds a line stays up: its character count over DialogueSpeed. "WHAT DO YOU DO NOW?" has
+	/// 19 characters, so at 10 it stays 1.9 seconds. A DialogueSpeed of zero makes the wait
+	/// infinite.
+	/// </summary>
+	float TimeToWait(string dialogue) {
+		return dialogue.Length / DialogueSpeed;
+	}
+
+	void DestroyDialogues() {
+		Button[] buttons = FindObjectsOfType<Button>();
+		foreach(Button b in buttons) {
+			Destroy(b.gameObject);
+		}
+	}
+
+	Button AddDialogue(string dialogue) {
+		GameObject button = Instantiate (Resources.Load("Button")) as GameObject;
+		button.transform.SetParent(GameObject.FindGameObjectWithTag("Panel").transform, false);
+		button.GetComponentInChildren<Text> ().text = dialogue;
+		return button.GetComponent<Button>();
+	}
+}
