@@ -10,10 +10,14 @@ using Object = UnityEngine.Object;
 /// <summary>Move, MoveIntoTheScene and DialougeManager, each on its own in an empty scene.</summary>
 public class ScriptTests
 {
-    public ScriptTests()
+    static ScriptTests()
     {
         Scenes.Register();
         Engine.AddScene("Empty", () => { });
+    }
+
+    public ScriptTests()
+    {
         Application.LoadLevel("Empty");
         Engine.Frame(0);
     }

@@ -43,6 +43,7 @@ namespace UnityEngine
             if (loading != null)
             {
                 objects.Clear();
+                started.Clear();
                 routines.Clear();
                 Scene = loading;
                 loading = null;
