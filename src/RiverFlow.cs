@@ -179,7 +179,6 @@ public class RiverFlow : MonoBehaviour
         }
 
         FillTheBuckets(Friend);
-        StartCoroutine(SomeonesComing());
     }
 
     private void RiverWaterFillingChoice()
@@ -188,10 +187,10 @@ public class RiverFlow : MonoBehaviour
         Button choice1 = AddDialogue("Fill the buckets");
         Button choice2 = AddDialogue("Look around");
 
-        // This branch leaves the choices on screen for FillingBucketsTime, until SomeonesComing
-        // shows its first line.
+        // This branch clears the choices itself; the screen stays empty for FillingBucketsTime,
+        // until SomeonesComing shows its first line.
         choice1.onClick.AddListener(
-          () => { FillTheBuckets(Player); });
+          () => { DestroyDialogues(); FillTheBuckets(Player); });
         choice2.onClick.AddListener(
           () => { StartCoroutine(LookAround()); });
     }
@@ -257,7 +256,6 @@ public class RiverFlow : MonoBehaviour
         }
 
         FillTheBuckets(Player);
-        StartCoroutine(SomeonesComing());
 
     }
 

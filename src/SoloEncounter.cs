@@ -90,6 +90,7 @@ public class SoloEncounter : MonoBehaviour
 
     private void Hide()
     {
+        DestroyDialogues();
         // Villain, Helper and Friend all move to RightSideOfTheScene; the player stays.
         Villain.GetComponent<Move>().MoveToTargetAndStay(RightSideOfTheScene);
         Helper.GetComponent<Move>().MoveToTargetAndStay(RightSideOfTheScene);
@@ -99,7 +100,7 @@ public class SoloEncounter : MonoBehaviour
 
     private IEnumerator LastSceneSoloHide()
     {
-        // Three seconds for them to walk off before the first line replaces the choices.
+        // Three seconds for them to walk off before the first line.
         yield return new WaitForSeconds(3f);
         var dialogues = DialogueDictionary.LastSceneSoloHide;
 

@@ -35,11 +35,32 @@ public class SceneTests
             var buttons = Object.FindObjectsOfType<Button>();
             if (!Engine.Waiting && buttons.Length > 1)
             {
-                buttons.Single(b => b.gameObject.GetComponentInChildren<Text>().text == choices[next]).onClick.Invoke();
+                Choice(choices[next]).onClick.Invoke();
                 next++;
             }
             Engine.Frame(0.02f);
         }
+    }
+
+    static Button Choice(string text)
+    {
+        return Object.FindObjectsOfType<Button>().SingleOrDefault(b => b.gameObject.GetComponentInChildren<Text>().text == text);
+    }
+
+    /// <summary>A picked choice goes with the others in the frame of the click, so none can start a second branch.</summary>
+    [Theory]
+    [InlineData("River", "Let’s get water together", "Fill the buckets")]
+    [InlineData("ForestEncounterSolo", "Hide")]
+    public void PickedChoicesGoAtOnce(string scene, params string[] choices)
+    {
+        var last = choices.Length - 1;
+        Application.LoadLevel(scene);
+        Engine.Frame(0.02f);
+        Run(() => !Engine.Waiting && Choice(choices[last]) != null, choices[..last]);
+
+        Choice(choices[last]).onClick.Invoke();
+        Engine.Frame(0.02f);
+        Assert.Empty(Object.FindObjectsOfType<Button>());
     }
 
     [Theory]
