@@ -69,10 +69,10 @@ public class SoloEncounter : MonoBehaviour
             yield return new WaitForSeconds(TimeToWait(dialogue));
         }
 
-        LastSceneTeamChoice();
+        LastSceneSoloChoice();
     }
 
-    private void LastSceneTeamChoice()
+    private void LastSceneSoloChoice()
     {
         DestroyDialogues();
         Button choice1 = AddDialogue("Hide");
