@@ -454,9 +454,9 @@ public class RiverFlow : MonoBehaviour
         // Needs a "Button" prefab under a Resources folder and an object tagged "Panel". Passing
         // false to SetParent lets the panel's layout place the button instead of keeping its world
         // position.
-        var buttonPrefab = Instantiate(Resources.Load("Button")) as GameObject;
-        buttonPrefab.transform.SetParent(GameObject.FindGameObjectWithTag("Panel").transform, false);
-        buttonPrefab.GetComponentInChildren<Text>().text = dialogue;
-        return buttonPrefab.GetComponent<Button>();
+        var button = Instantiate(Resources.Load("Button")) as GameObject;
+        button.transform.SetParent(GameObject.FindGameObjectWithTag("Panel").transform, false);
+        button.GetComponentInChildren<Text>().text = dialogue;
+        return button.GetComponent<Button>();
     }
 }

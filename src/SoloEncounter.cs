@@ -209,10 +209,10 @@ public class SoloEncounter : MonoBehaviour
 
     private Button AddDialogue(string dialogue)
     {
-        var buttonPrefab = Instantiate(Resources.Load("Button")) as GameObject;
-        buttonPrefab.transform.SetParent(GameObject.FindGameObjectWithTag("Panel").transform, false);
-        buttonPrefab.GetComponentInChildren<Text>().text = dialogue;
-        return buttonPrefab.GetComponent<Button>();
+        var button = Instantiate(Resources.Load("Button")) as GameObject;
+        button.transform.SetParent(GameObject.FindGameObjectWithTag("Panel").transform, false);
+        button.GetComponentInChildren<Text>().text = dialogue;
+        return button.GetComponent<Button>();
     }
 
    
