@@ -218,7 +218,7 @@ class DialogueDictionary
 		Friend + ": And this is the life I want to preserve.",
 		Friend + ": You might turn back, I won’t stop you"
 	};
-	public static List<string> LastSceneTeamIWIllGoBack = new List<string> () {
+	public static List<string> LastSceneTeamIWillGoBack = new List<string> () {
 		Player + ": Somone HAS TO take the responsibility",
 		Friend + ": Be that way!"
 	};

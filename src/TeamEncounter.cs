@@ -69,7 +69,7 @@ public class TeamEncounter : MonoBehaviour
 
         button1.onClick.AddListener(() =>
         {
-            StartCoroutine(LastSceneTeamIWIllGoBack());
+            StartCoroutine(LastSceneTeamIWillGoBack());
         }
         );
 
@@ -80,9 +80,9 @@ public class TeamEncounter : MonoBehaviour
         );
     }
 
-    IEnumerator LastSceneTeamIWIllGoBack()
+    IEnumerator LastSceneTeamIWillGoBack()
     {
-        List<string> dialogues = DialogueDictionary.LastSceneTeamIWIllGoBack;
+        List<string> dialogues = DialogueDictionary.LastSceneTeamIWillGoBack;
 
         for (int i = 0; i < dialogues.Count; ++i)
         {
