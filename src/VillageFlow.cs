@@ -336,7 +336,7 @@ public class VillageFlow : MonoBehaviour
 
         // The sprite is swapped before the GunInHand lines play. The sprite must sit under a
         // Resources folder under this exact name.
-        Player.GetComponent<SpriteRenderer>().sprite = (Resources.Load("PR gun holder", typeof(Sprite)) as Sprite);
+        Player.GetComponent<SpriteRenderer>().sprite = Resources.Load("PR gun holder", typeof(Sprite)) as Sprite;
 
         StartCoroutine(VillageDialogueGunInHand());
     }
